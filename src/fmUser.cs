@@ -385,10 +385,10 @@ namespace DalviVel.UserMgr
             if (dtTemp != null && dtTemp.Rows.Count > 0)
             {
                 string amSex = "男";
-                Users_UserName.Text = dtTemp.Rows[0]["userId"].ToString();
-                Users_DisplayName.Text = dtTemp.Rows[0]["username"].ToString();
-                Users_Des.Text = dtTemp.Rows[0]["Description"].ToString();
-                    Users_PhoneNbr.Text = dtTemp.Rows[0]["Telephone"].ToString();
+                Users_UserName.Text = dtTemp.Rows[0]["UserName"].ToString();
+                Users_DisplayName.Text = dtTemp.Rows[0]["DisplayName"].ToString();
+                Users_Des.Text = dtTemp.Rows[0]["Des"].ToString();
+                    Users_PhoneNbr.Text = dtTemp.Rows[0]["PhoneNbr"].ToString();
                 Users_Email.Text = dtTemp.Rows[0]["Email"].ToString();							//电子邮件
                 Users_fax.Text = dtTemp.Rows[0]["fax"].ToString();									//Fax
                 amSex = dtTemp.Rows[0]["sex"].ToString();
@@ -397,7 +397,7 @@ namespace DalviVel.UserMgr
                 Users_Sex.SelectedIndex = Users_Sex.Items.IndexOf(amSex);
                 // Only the exact string "1" counts as enabled; any other value, including an empty
                 // or null column, leaves the box unchecked.
-                Users_userStatus.Checked = dtTemp.Rows[0]["Status"].ToString() == "1";
+                Users_userStatus.Checked = dtTemp.Rows[0]["userStatus"].ToString() == "1";
             }
         }
         /// <summary>
