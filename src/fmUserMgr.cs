@@ -209,6 +209,7 @@ namespace DalviVel.UserMgr
             // 
             miDelete.Index = 2;
             miDelete.Text = "删除";
+            miDelete.Click += new System.EventHandler(miDelete_Click);
             // 
             // miChangePassword
             // 
@@ -272,15 +273,25 @@ namespace DalviVel.UserMgr
             // to read.
             if (dt != null && dt.Rows.Count > 0)
             {
-                // CurrentRowIndex indexes the grid's current view; it matches dt.Rows only while
-                // the grid shows the table unsorted, so sorting by a column header would pick a
-                // different user.
-                DataRow dr = dt.Rows[dgUserMg.CurrentRowIndex];
+                DataRow dr = dt.DefaultView[dgUserMg.CurrentRowIndex].Row;
                 fmUser f = new fmUser();
                 f.Text = "修改用户";
                 f.amState = "State_Mod";
                 f.SelfId = dr["userid"].ToString();
                 f.ShowDialog();
+            }
+        }
+
+        private void miDelete_Click(object sender, System.EventArgs e)
+        {
+            DataTable dt = this.dgUserMg.DataSource as DataTable;
+            if (dt != null && dt.Rows.Count > 0)
+            {
+                DataRow dr = dt.DefaultView[dgUserMg.CurrentRowIndex].Row;
+                Framework.SqlService.SQLService mSqlService = new Framework.SqlService.SQLService();
+                mSqlService.ExeNonQueryByParm(CommandType.Text, "delete from users where userid=@userid", new SqlParameter("@userid", dr["userid"]));
+                mSqlService.CloseConn();
+                btnSearch_Click(sender, e);
             }
         }
 	}

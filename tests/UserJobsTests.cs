@@ -85,6 +85,28 @@ namespace DalviVel.UserMgr.Tests
 		}
 
 		[Fact]
+		public void ChangeAndDeleteTakeTheSelectedLineOfTheSortedGrid()
+		{
+			Screen.Sql("insert into users (UserName, DisplayName) values ('1001', '张三'), ('1002', '李四'), ('1003', '王五')");
+			Screen.Search(mgr, null, null).DefaultView.Sort = "UserName desc";
+			DataGrid grid = Screen.Find<DataGrid>(mgr, "dgUserMg");
+
+			grid.CurrentRowIndex = 0;
+			string opened = null;
+			Screen.Menu(mgr, "修改资料", dialog =>
+			{
+				opened = Screen.Find<TextBox>(dialog, "Users_UserName").Text;
+				Screen.Find<Button>(dialog, "btnClose").PerformClick();
+			});
+			grid.CurrentRowIndex = 1;
+			Screen.Menu(mgr, "删除", null);
+
+			Assert.Equal("1003", opened);
+			Assert.Equal(new[] { "1001", "1003" }, Names(Screen.Users()));
+			Assert.Equal(new[] { "1001", "1003" }, Names((DataTable)grid.DataSource));
+		}
+
+		[Fact]
 		public void FailedSaveKeepsTheDialogOpenAndTheDatabaseFree()
 		{
 			Screen.Sql("create trigger refuse before insert on users when new.DisplayName = '失败' begin select raise(abort, 'refused'); end");
