@@ -56,13 +56,6 @@ namespace DalviVel.UserMgr.Tests
 			return boxes;
 		}
 
-		public static fmUserMgr OpenUserMgr()
-		{
-			fmUserMgr mgr = new fmUserMgr("", "", "");
-			mgr.Show();
-			return mgr;
-		}
-
 		/// <summary>Runs 查询 with the boxes given (null leaves a box unticked); returns the grid's table.</summary>
 		public static DataTable Search(fmUserMgr mgr, string number, string name)
 		{

@@ -13,7 +13,8 @@ namespace DalviVel.UserMgr.Tests
 		public UserJobsTests()
 		{
 			Screen.NewDatabase();
-			mgr = Screen.OpenUserMgr();
+			mgr = new fmUserMgr("", "", "");
+			mgr.Show();
 		}
 
 		public void Dispose()
