@@ -89,7 +89,7 @@ namespace Framework.SqlService
 			DbCommand cmd = conn.CreateCommand();
 			cmd.CommandType = cmdType;
 			cmd.CommandText = sql;
-			foreach (SqlParameter sqlParm in parms ?? new SqlParameter[0])
+			foreach (SqlParameter sqlParm in parms)
 			{
 				DbParameter parm = cmd.CreateParameter();
 				parm.ParameterName = sqlParm.ParameterName;
