@@ -208,7 +208,7 @@ namespace DalviVel.UserMgr
             // 
             this.Unknow_Password.Location = new System.Drawing.Point(96, 240);
             this.Unknow_Password.MaxLength = 40;
-            this.Unknow_Password.Name = "Unknow_Password";
+            this.Unknow_Password.Name = "Users_Password";
             this.Unknow_Password.PasswordChar = '*';
             this.Unknow_Password.Size = new System.Drawing.Size(320, 21);
             this.Unknow_Password.TabIndex = 54;
@@ -391,6 +391,7 @@ namespace DalviVel.UserMgr
                     Users_PhoneNbr.Text = dtTemp.Rows[0]["PhoneNbr"].ToString();
                 Users_Email.Text = dtTemp.Rows[0]["Email"].ToString();							//电子邮件
                 Users_fax.Text = dtTemp.Rows[0]["fax"].ToString();									//Fax
+                Unknow_Password.Text = Unknow_Comfir.Text = dtTemp.Rows[0]["Password"].ToString();
                 amSex = dtTemp.Rows[0]["sex"].ToString();
                 // IndexOf returns -1 when the stored sex is neither "男" nor "女", and SelfIndex -1
                 // clears the selection rather than throwing.
@@ -465,7 +466,9 @@ namespace DalviVel.UserMgr
             {
                 // amState must be exactly "State_Add" or "State_Mod"; any other value makes Save
                 // do nothing and leaves the form open.
-                if (amState == "State_Add")
+                if (Unknow_Password.Text != Unknow_Comfir.Text)
+                    MessageBox.Show("两次输入的密码不一致！");
+                else if (amState == "State_Add")
                     UpdateStateAdd();
                 else if (amState == "State_Mod")
                     UpdateStateMod();

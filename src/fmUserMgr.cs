@@ -251,8 +251,15 @@ namespace DalviVel.UserMgr
                 // becomes "%Li%" and matches any display name containing it.
                 arrList.Add(new SqlParameter("@displayname", "%" +tbxName .Text + "%"));
             }
+            if (ckxArch.Checked)
+            {
+                strSql += " and Department=@department ";
+                arrList.Add(new SqlParameter("@department", tbxArch.Text));
+            }
             Framework.SqlService.SQLService mSqlService = new Framework.SqlService.SQLService();
             DataTable dtUsers = mSqlService.ExeQueryByParm(CommandType.Text, strSql, mSqlService.GetParameter(arrList));
+            // The grid shows every column but the passwords.
+            dtUsers.Columns.Remove("Password");
             this.dgUserMg.DataSource = dtUsers;
         }
 
@@ -264,6 +271,7 @@ namespace DalviVel.UserMgr
             f.amState = "State_Add";
             f.Text = "新建用户";
             f.ShowDialog();
+            f.Dispose();
         }
 
         private void miChange_Click(object sender, System.EventArgs e)
@@ -279,6 +287,7 @@ namespace DalviVel.UserMgr
                 f.amState = "State_Mod";
                 f.SelfId = dr["userid"].ToString();
                 f.ShowDialog();
+                f.Dispose();
             }
         }
 

@@ -8,5 +8,8 @@ create table users (
 	Email varchar(64),
 	fax varchar(128),
 	Sex varchar(2),
-	userStatus char(1)
+	userStatus char(1),
+	Password varchar(40),
+	-- 部门 searches by it; this screen does not set it.
+	Department varchar(64)
 );

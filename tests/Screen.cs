@@ -57,12 +57,14 @@ namespace DalviVel.UserMgr.Tests
 		}
 
 		/// <summary>Runs 查询 with the boxes given (null leaves a box unticked); returns the grid's table.</summary>
-		public static DataTable Search(fmUserMgr mgr, string number, string name)
+		public static DataTable Search(fmUserMgr mgr, string number, string name, string department = null)
 		{
 			Find<CheckBox>(mgr, "ckxNumber").Checked = number != null;
 			Find<TextBox>(mgr, "tbxNumber").Text = number ?? "";
 			Find<CheckBox>(mgr, "ckxName").Checked = name != null;
 			Find<TextBox>(mgr, "tbxName").Text = name ?? "";
+			Find<CheckBox>(mgr, "ckxArch").Checked = department != null;
+			Find<TextBox>(mgr, "tbxArch").Text = department ?? "";
 			Find<Button>(mgr, "btnSearch").PerformClick();
 			return (DataTable)Find<DataGrid>(mgr, "dgUserMg").DataSource;
 		}
@@ -92,6 +94,7 @@ namespace DalviVel.UserMgr.Tests
 			Find<TextBox>(dialog, "Users_PhoneNbr").Text = "010-" + userName;
 			Find<TextBox>(dialog, "Users_Email").Text = userName + "@example.com";
 			Find<TextBox>(dialog, "Users_fax").Text = "020-" + userName;
+			Find<TextBox>(dialog, "Users_Password").Text = Find<TextBox>(dialog, "Unknow_Comfir").Text = "pw" + userName;
 			Find<ComboBox>(dialog, "Users_Sex").SelectedItem = sex;
 			Find<CheckBox>(dialog, "Users_userStatus").Checked = enabled;
 		}

@@ -33,15 +33,19 @@ namespace DalviVel.UserMgr.Tests
 		}
 
 		[Fact]
-		public void SearchFiltersByNumberExactlyAndByPartOfTheName()
+		public void SearchFiltersByNumberAndDepartmentExactlyAndByPartOfTheName()
 		{
-			Screen.Sql("insert into users (UserName, DisplayName) values ('1001', '张三'), ('10011', '李四'), ('1002', '张三丰')");
+			Screen.Sql("insert into users (UserName, DisplayName, Department) values ('1001', '张三', '销售'), ('10011', '李四', '销售部'), ('1002', '张三丰', '财务')");
 
-			Assert.Equal(new[] { "1001", "10011", "1002" }, Names(Screen.Search(mgr, null, null)));
+			DataTable all = Screen.Search(mgr, null, null);
+			Assert.Equal(new[] { "1001", "10011", "1002" }, Names(all));
+			Assert.False(all.Columns.Contains("Password"));
 			Assert.Equal(new[] { "1001" }, Names(Screen.Search(mgr, "1001", null)));
 			Assert.Equal(new[] { "1001", "1002" }, Names(Screen.Search(mgr, null, "张三")));
 			Assert.Equal(new[] { "1002" }, Names(Screen.Search(mgr, "1002", "三")));
 			Assert.Empty(Names(Screen.Search(mgr, "1001", "李")));
+			Assert.Equal(new[] { "1001" }, Names(Screen.Search(mgr, null, null, "销售")));
+			Assert.Equal(new[] { "1002" }, Names(Screen.Search(mgr, null, "张三", "财务")));
 		}
 
 		[Fact]
@@ -53,8 +57,8 @@ namespace DalviVel.UserMgr.Tests
 			DataTable users = Screen.Users();
 			Assert.Equal(2, users.Rows.Count);
 			DataRow first = users.Rows[0];
-			Assert.Equal(new object[] { "1001", "张三", "描述1001", "010-1001", "1001@example.com", "020-1001", "女", "1" },
-				new[] { "UserName", "DisplayName", "Des", "PhoneNbr", "Email", "fax", "Sex", "userStatus" }.Select(c => first[c]).ToArray());
+			Assert.Equal(new object[] { "1001", "张三", "描述1001", "010-1001", "1001@example.com", "020-1001", "女", "1", "pw1001" },
+				new[] { "UserName", "DisplayName", "Des", "PhoneNbr", "Email", "fax", "Sex", "userStatus", "Password" }.Select(c => first[c]).ToArray());
 			Assert.Equal("0", users.Rows[1]["userStatus"]);
 		}
 
@@ -70,19 +74,19 @@ namespace DalviVel.UserMgr.Tests
 			bool enabled = true;
 			Screen.Menu(mgr, "修改资料", dialog =>
 			{
-				shown = new[] { "Users_UserName", "Users_DisplayName", "Users_Des", "Users_PhoneNbr", "Users_Email", "Users_fax", "Users_Sex" }
+				shown = new[] { "Users_UserName", "Users_DisplayName", "Users_Des", "Users_PhoneNbr", "Users_Email", "Users_fax", "Users_Sex", "Users_Password" }
 					.Select(n => Screen.Find<Control>(dialog, n).Text).ToArray();
 				enabled = Screen.Find<CheckBox>(dialog, "Users_userStatus").Checked;
 				Screen.Fill(dialog, "1003", "王五", "女", true);
 				Screen.Save(dialog);
 			});
 
-			Assert.Equal(new[] { "1002", "李四", "描述1002", "010-1002", "1002@example.com", "020-1002", "男" }, shown);
+			Assert.Equal(new[] { "1002", "李四", "描述1002", "010-1002", "1002@example.com", "020-1002", "男", "pw1002" }, shown);
 			Assert.False(enabled);
 			DataTable users = Screen.Users();
 			Assert.Equal(new[] { "1001", "1003" }, Names(users));
-			Assert.Equal(new object[] { "张三", "1", "王五", "1" },
-				new[] { users.Rows[0]["DisplayName"], users.Rows[0]["userStatus"], users.Rows[1]["DisplayName"], users.Rows[1]["userStatus"] });
+			Assert.Equal(new object[] { "张三", "1", "王五", "1", "pw1003" },
+				new[] { users.Rows[0]["DisplayName"], users.Rows[0]["userStatus"], users.Rows[1]["DisplayName"], users.Rows[1]["userStatus"], users.Rows[1]["Password"] });
 		}
 
 		[Fact]
@@ -111,7 +115,7 @@ namespace DalviVel.UserMgr.Tests
 		public void FailedSaveKeepsTheDialogOpenAndTheDatabaseFree()
 		{
 			Screen.Sql("create trigger refuse before insert on users when new.DisplayName = '失败' begin select raise(abort, 'refused'); end");
-			bool openAfterFailure = false;
+			bool openAfterFailure = false, openAfterMismatch = false;
 			int failures = 0;
 
 			Screen.Menu(mgr, "新建", dialog =>
@@ -120,13 +124,17 @@ namespace DalviVel.UserMgr.Tests
 				failures += Screen.Boxes(() => Screen.Save(dialog));
 				openAfterFailure = dialog.Visible;
 				Screen.Find<TextBox>(dialog, "Users_DisplayName").Text = "张三";
+				Screen.Find<TextBox>(dialog, "Unknow_Comfir").Text = "pw";
+				failures += Screen.Boxes(() => Screen.Save(dialog));
+				openAfterMismatch = dialog.Visible;
+				Screen.Find<TextBox>(dialog, "Unknow_Comfir").Text = "pw1001";
 				failures += Screen.Boxes(() => Screen.Save(dialog));
 				if (dialog.Visible)
 					dialog.Close();
 			});
 
-			Assert.Equal(1, failures);
-			Assert.True(openAfterFailure);
+			Assert.Equal(2, failures);
+			Assert.True(openAfterFailure && openAfterMismatch);
 			Assert.Equal(new[] { "1001" }, Names(Screen.Users()));
 		}
 	}
