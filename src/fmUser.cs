@@ -32,7 +32,7 @@ namespace DalviVel.UserMgr
 		private System.Windows.Forms.ComboBox Users_Sex;
 		private System.Windows.Forms.TextBox Users_fax;
 		private System.Windows.Forms.TextBox Users_DisplayName;
-		private System.Windows.Forms.TextBox Unknow_Password;
+		private System.Windows.Forms.TextBox Users_Password;
 		private System.Windows.Forms.TextBox Unknow_Comfir;
 		private System.Windows.Forms.TextBox Users_Email;
 		private System.Windows.Forms.TextBox Users_Des;
@@ -78,7 +78,7 @@ namespace DalviVel.UserMgr
             this.label2 = new System.Windows.Forms.Label();
             this.Users_DisplayName = new System.Windows.Forms.TextBox();
             this.label4 = new System.Windows.Forms.Label();
-            this.Unknow_Password = new System.Windows.Forms.TextBox();
+            this.Users_Password = new System.Windows.Forms.TextBox();
             this.label5 = new System.Windows.Forms.Label();
             this.Unknow_Comfir = new System.Windows.Forms.TextBox();
             this.label16 = new System.Windows.Forms.Label();
@@ -124,7 +124,7 @@ namespace DalviVel.UserMgr
             this.plclassFill.Controls.Add(this.label2);
             this.plclassFill.Controls.Add(this.Users_DisplayName);
             this.plclassFill.Controls.Add(this.label4);
-            this.plclassFill.Controls.Add(this.Unknow_Password);
+            this.plclassFill.Controls.Add(this.Users_Password);
             this.plclassFill.Controls.Add(this.label5);
             this.plclassFill.Controls.Add(this.Unknow_Comfir);
             this.plclassFill.Controls.Add(this.label16);
@@ -204,15 +204,15 @@ namespace DalviVel.UserMgr
             this.label4.Text = "密码：";
             this.label4.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
-            // Unknow_Password
+            // Users_Password
             // 
-            this.Unknow_Password.Location = new System.Drawing.Point(96, 240);
-            this.Unknow_Password.MaxLength = 40;
-            this.Unknow_Password.Name = "Users_Password";
-            this.Unknow_Password.PasswordChar = '*';
-            this.Unknow_Password.Size = new System.Drawing.Size(320, 21);
-            this.Unknow_Password.TabIndex = 54;
-            this.Unknow_Password.Text = "";
+            this.Users_Password.Location = new System.Drawing.Point(96, 240);
+            this.Users_Password.MaxLength = 40;
+            this.Users_Password.Name = "Users_Password";
+            this.Users_Password.PasswordChar = '*';
+            this.Users_Password.Size = new System.Drawing.Size(320, 21);
+            this.Users_Password.TabIndex = 54;
+            this.Users_Password.Text = "";
             // 
             // label5
             // 
@@ -391,7 +391,7 @@ namespace DalviVel.UserMgr
                     Users_PhoneNbr.Text = dtTemp.Rows[0]["PhoneNbr"].ToString();
                 Users_Email.Text = dtTemp.Rows[0]["Email"].ToString();							//电子邮件
                 Users_fax.Text = dtTemp.Rows[0]["fax"].ToString();									//Fax
-                Unknow_Password.Text = Unknow_Comfir.Text = dtTemp.Rows[0]["Password"].ToString();
+                Users_Password.Text = Unknow_Comfir.Text = dtTemp.Rows[0]["Password"].ToString();
                 amSex = dtTemp.Rows[0]["sex"].ToString();
                 // IndexOf returns -1 when the stored sex is neither "男" nor "女", and SelfIndex -1
                 // clears the selection rather than throwing.
@@ -466,7 +466,7 @@ namespace DalviVel.UserMgr
             {
                 // amState must be exactly "State_Add" or "State_Mod"; any other value makes Save
                 // do nothing and leaves the form open.
-                if (Unknow_Password.Text != Unknow_Comfir.Text)
+                if (Users_Password.Text != Unknow_Comfir.Text)
                     MessageBox.Show("两次输入的密码不一致！");
                 else if (amState == "State_Add")
                     UpdateStateAdd();

@@ -18,7 +18,7 @@ namespace DalviVel.UserMgr.Tests
 				new ComboBox { Name = "Users_Sex", Text = "女" },
 				new CheckBox { Name = "Users_userStatus", Checked = true },
 				new Label { Name = "Users_Title", Text = "a label" },
-				new TextBox { Name = "Unknow_Password", Text = "secret" },
+				new TextBox { Name = "Unknow_Comfir", Text = "secret" },
 				group });
 
 			SqlCommandService insert = new SqlCommandService(panel) { cmdType = "Insert", tableName = "users" };
