@@ -384,7 +384,6 @@ namespace DalviVel.UserMgr
             DataTable dtTemp = SQLService.Query("select * from users  where userId='" + (SelfId ?? "").Replace("'", "''") + "'", "Users");
             if (dtTemp != null && dtTemp.Rows.Count > 0)
             {
-                string amSex = "男";
                 Users_UserName.Text = dtTemp.Rows[0]["UserName"].ToString();
                 Users_DisplayName.Text = dtTemp.Rows[0]["DisplayName"].ToString();
                 Users_Des.Text = dtTemp.Rows[0]["Des"].ToString();
@@ -392,10 +391,9 @@ namespace DalviVel.UserMgr
                 Users_Email.Text = dtTemp.Rows[0]["Email"].ToString();							//电子邮件
                 Users_fax.Text = dtTemp.Rows[0]["fax"].ToString();									//Fax
                 Users_Password.Text = Unknow_Comfir.Text = dtTemp.Rows[0]["Password"].ToString();
-                amSex = dtTemp.Rows[0]["sex"].ToString();
-                // IndexOf returns -1 when the stored sex is neither "男" nor "女", and SelfIndex -1
+                // IndexOf returns -1 when the stored sex is neither "男" nor "女", and SelectedIndex -1
                 // clears the selection rather than throwing.
-                Users_Sex.SelectedIndex = Users_Sex.Items.IndexOf(amSex);
+                Users_Sex.SelectedIndex = Users_Sex.Items.IndexOf(dtTemp.Rows[0]["sex"].ToString());
                 // Only the exact string "1" counts as enabled; any other value, including an empty
                 // or null column, leaves the box unchecked.
                 Users_userStatus.Checked = dtTemp.Rows[0]["userStatus"].ToString() == "1";
@@ -477,7 +475,7 @@ namespace DalviVel.UserMgr
             {
                 // Every failure from either path is shown here with its message, and the dialog
                 // stays open for another attempt.
-                MessageBox.Show("保存失败！"+Expt.Message.ToString());
+                MessageBox.Show("保存失败！"+Expt.Message);
             }
 		}
 
