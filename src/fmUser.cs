@@ -286,7 +286,7 @@ namespace DalviVel.UserMgr
             this.Users_fax.Size = new System.Drawing.Size(320, 21);
             this.Users_fax.TabIndex = 60;
             this.Users_fax.Text = "";
-            this.Users_fax.TextChanged += new System.EventHandler(this.TxbAddress_TextChanged);
+            this.Users_fax.TextChanged += new System.EventHandler(this.Users_fax_TextChanged);
             // 
             // label9
             // 
@@ -453,7 +453,7 @@ namespace DalviVel.UserMgr
             }
             this.Close();
         }
-		private void TxbAddress_TextChanged(object sender, System.EventArgs e)
+		private void Users_fax_TextChanged(object sender, System.EventArgs e)
 		{
 
 		}
